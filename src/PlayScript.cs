@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class playScript : MonoBehaviour 
+{
+
+
+    public void NextScene()
+    {
+        // The scene name must match a scene added to the build settings, or loading fails.
+        SceneManager.LoadScene("Cinematic");
+    }
+}
