@@ -110,6 +110,7 @@ public class PlayerMovement : MonoBehaviour
         if (isGrounded && timeJUmpAnim > 0.2)
         {
             anim.SetBool("Jump", false);
+            jump = false;
         }
 
 
@@ -233,6 +234,7 @@ public class PlayerMovement : MonoBehaviour
             // GetKeyDown holds only in the frame of the press, so the jump is read in Update.
             timeJUmpAnim = 0;
             anim.SetBool("Jump", true);
+            jump = true;
             rb.velocity = Vector2.up * jumpSpeed;
         }
     }

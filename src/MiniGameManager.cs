@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MiniGameManager : MonoBehaviour
+{
+    public int instrumentCount;
+}
