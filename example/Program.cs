@@ -31,22 +31,20 @@ public static class Game
     public static string Play(string line)
     {
         string[] keys = line.Split();
-        MiniGameManager miniGame = Object.FindObjectOfType<MiniGameManager>();
         if (line == "click")
         {
             Object.FindObjectOfType<Button>()?.onClick();
         }
-        else if (line == "instrument" && miniGame)
+        else if (line == "instrument")
         {
-            miniGame.instrumentCount++;
+            Object.FindObjectOfType<MiniGameManager>()?.instrumentCount += 1;
         }
-        else if (line != "instrument")
+        else
         {
             Input.horizontal = (keys.Contains("d") ? 1 : 0) - (keys.Contains("a") ? 1 : 0);
             Input.vertical = (keys.Contains("w") ? 1 : 0) - (keys.Contains("s") ? 1 : 0);
             Input.keysDown.UnionWith(keys);
-            int frames = int.TryParse(keys[^1], out int count) ? count : 1;
-            for (int i = 0; i < frames; i++)
+            for (int i = int.TryParse(keys[^1], out int frames) ? frames : 1; i > 0; i--)
             {
                 PlayerLoop.RunFrame();
             }

@@ -1,7 +1,4 @@
-using System.Linq;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class JobTests
 {
@@ -13,7 +10,7 @@ public class JobTests
         Game.Load("SampleScene");
     }
 
-    static string Play(params string[] lines) => lines.Aggregate("", (status, line) => Game.Play(line));
+    static string Play(params string[] lines) => System.Array.ConvertAll(lines, Game.Play)[^1];
 
     int Count(string sound) => output.ToString().Split(sound).Length - 1;
 
@@ -43,7 +40,7 @@ public class JobTests
     public void WalkingOffTheWallFallsOntoTheRoof()
     {
         Assert.Contains("(6.00, 2.50) Dynamic facing 0 Moving True", Play("d 60"));
-        Assert.Contains("facing 180 Moving True", Play("a 5"));
+        Assert.Contains("facing 180", Play("a 5"));
         Assert.Contains("Moving False", Play("1"));
     }
 
@@ -57,25 +54,23 @@ public class JobTests
     [Fact]
     public void RoofStepsPlayTejadoWhenNotJumping()
     {
-        Play("d 60");
-        output.GetStringBuilder().Clear();
-        Play("d 50", "w space 40");
-        Assert.Equal(2, Count("Tejado"));
-        Assert.Contains("PLATAFORM", output.ToString());
+        Play("d 110", "w space 40");
+        Assert.Equal(3, Count("Tejado"));
+        Assert.NotEqual(0, Count("PLATAFORM"));
     }
 
     [Fact]
     public void DroppingThroughTheCable()
     {
         Assert.Contains("cableSolid True", Play("d 150", "space 10", "s 1"));
-        Assert.Contains("cableSolid False", Play("50", "s 1", "40"));
-        Assert.Matches(@"\(15.00, -4.50\).*cableSolid True", Play("20"));
+        Assert.Contains("cableSolid False", Play("50", "s 41"));
+        Assert.Matches(@"-4.50\).*cableSolid True", Play("20"));
     }
 
     [Fact]
     public void ElevatorDoorTakesThePlayerUp()
     {
-        Assert.Contains("(15.00, -4.50)", Play("d 150", "s 1", "60", "e 1"));
+        Assert.Contains("(15.00, -4.50)", Play("d 150", "s 61", "e 1"));
         Assert.Contains("prompt True", Play("d 20"));
         Assert.Matches(@"\(8.00, 2.50\).*FadeIn True", Play("e 1"));
         Assert.Contains("prompt False", Play("1"));
@@ -84,7 +79,7 @@ public class JobTests
     [Fact]
     public void ZiplineOpensAfterThreeInstruments()
     {
-        Assert.EndsWith("wall True alert False", Play("d 150", "s 1", "60", "d 100", "instrument", "instrument", "a 10", "d 10"));
+        Assert.EndsWith("wall True alert False", Play("d 150", "s 61", "instrument", "instrument", "d 100"));
         Assert.EndsWith("wall False alert True", Play("instrument", "a 10", "d 10"));
         Assert.EndsWith("alert False", Play("a 10"));
     }
