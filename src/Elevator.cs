@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Teleports the player to Target when E is pressed while the player stands inside this trigger,
-/// and shows the door prompt only while they are there.
+/// Fades out, then teleports the player to Target and fades in, when E is pressed while the player
+/// stands inside this trigger, and shows the door prompt only while they are there.
 /// </summary>
 public class elevator : MonoBehaviour
 {
     [SerializeField] private bool canUseDoor;
+    bool fading;
     public GameObject textoPuertas;
     public PlayerMovement Player;
     public GameObject Target;
@@ -31,6 +32,13 @@ public class elevator : MonoBehaviour
         {
             
             black.Play("FadeOut");
+            fading = true;
+        }
+
+        // The player is moved only once the screen is black.
+        if (fading && !black.IsPlaying("FadeOut"))
+        {
+            fading = false;
             Player.transform.position = Target.transform.position;
             black.Play("FadeIn");
         }

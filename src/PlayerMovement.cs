@@ -21,6 +21,7 @@ public class PlayerMovement : MonoBehaviour
     [HideInInspector] public Rigidbody2D rb;
 
     bool jump;
+    bool dropPressed;
     Animator anim;
 
     public float speed;
@@ -119,7 +120,7 @@ public class PlayerMovement : MonoBehaviour
         {
             rb.bodyType = RigidbodyType2D.Dynamic;
 
-            if (Input.GetKeyDown(KeyCode.S) && isGrounded)
+            if (dropPressed && isGrounded)
             {
                 // As a trigger, the cable lets the player fall through; resetting tiempo restarts
                 // the countdown to solidify it.
@@ -188,6 +189,7 @@ public class PlayerMovement : MonoBehaviour
         }
 
         timeFootSteps += Time.deltaTime;
+        dropPressed = false;
     }
 
 
@@ -237,5 +239,8 @@ public class PlayerMovement : MonoBehaviour
             jump = true;
             rb.velocity = Vector2.up * jumpSpeed;
         }
+
+        // A frame may have no physics step, so S is kept until the next one.
+        dropPressed |= Input.GetKeyDown(KeyCode.S);
     }
 }

@@ -62,7 +62,7 @@ public class JobTests
     [Fact]
     public void DroppingThroughTheCable()
     {
-        Assert.Contains("cableSolid True", Play("d 150", "space 10", "s 1"));
+        Assert.Contains("cableSolid True", Play("d 150", "space 10", "s 2"));
         Assert.Contains("cableSolid False", Play("50", "s 41"));
         Assert.Matches(@"-4.50\).*cableSolid True", Play("20"));
     }
@@ -70,10 +70,10 @@ public class JobTests
     [Fact]
     public void ElevatorDoorTakesThePlayerUp()
     {
-        Assert.Contains("(15.00, -4.50)", Play("d 150", "s 61", "e 1"));
+        Assert.Contains("(15.00, -4.50)", Play("d 150", "s 61", "e 30"));
         Assert.Contains("prompt True", Play("d 20"));
-        Assert.Matches(@"\(8.00, 2.50\).*FadeIn True", Play("e 1"));
-        Assert.Contains("prompt False", Play("1"));
+        Assert.Contains("(17.00", Play("e 1"));
+        Assert.Matches(@"\(8.00, 2.50\).*False FadeIn True", Play("30"));
     }
 
     [Fact]

@@ -98,6 +98,7 @@ public struct Quaternion
 public static class Time
 {
     public static float deltaTime => 0.02f;
+    public static float time { get; internal set; }
 }
 
 public static class Random
@@ -175,12 +176,14 @@ public class Animator : Component
     public bool GetBool(string name) => bools.GetValueOrDefault(name);
 }
 
+/// <summary>Every clip is a blank placeholder half a second long.</summary>
 public class Animation : Component
 {
     string playing;
+    float end;
 
-    public void Play(string animation) => playing = animation;
-    public bool IsPlaying(string animation) => playing == animation;
+    public void Play(string animation) => (playing, end) = (animation, Time.time + 0.5f);
+    public bool IsPlaying(string animation) => playing == animation && Time.time < end;
 }
 
 public class AudioClip : Object { }
@@ -208,6 +211,7 @@ public static class PlayerLoop
         Step();
         Send(behaviours, "Update");
         Input.keysDown.Clear();
+        Time.time += Time.deltaTime;
     }
 
     static void Step()
