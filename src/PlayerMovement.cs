@@ -33,7 +33,7 @@ public class PlayerMovement : MonoBehaviour
 
     public GameObject playerSprite;
 
-    float timeJUmpAnim;
+    float timeJumpAnim;
 
     private bool isGrounded;
     public Transform groundCheck;
@@ -56,7 +56,7 @@ public class PlayerMovement : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        timeJUmpAnim += Time.deltaTime;
+        timeJumpAnim += Time.deltaTime;
 
         checkGroundBot = limiterBot.GetComponent<collisionCheck>().outOfGround;
         checkGroundTop = limiterTop.GetComponent<collisionCheck>().outOfGround;
@@ -108,7 +108,7 @@ public class PlayerMovement : MonoBehaviour
 
         // The 0.2 s wait keeps the jump animation on while groundCheck still touches ground right
         // after takeoff.
-        if (isGrounded && timeJUmpAnim > 0.2)
+        if (isGrounded && timeJumpAnim > 0.2)
         {
             anim.SetBool("Jump", false);
             jump = false;
@@ -234,7 +234,7 @@ public class PlayerMovement : MonoBehaviour
         if (Input.GetKeyDown("space") && isGrounded)
         {
             // GetKeyDown holds only in the frame of the press, so the jump is read in Update.
-            timeJUmpAnim = 0;
+            timeJumpAnim = 0;
             anim.SetBool("Jump", true);
             jump = true;
             rb.velocity = Vector2.up * jumpSpeed;
