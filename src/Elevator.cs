@@ -16,7 +16,7 @@ public class elevator : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        textoPuertas.gameObject.SetActive(false);
+        textoPuertas.SetActive(false);
         // This overwrites any Player set in the Inspector with the first PlayerMovement found in
         // the scene.
         Player = FindObjectOfType<PlayerMovement>();
@@ -50,7 +50,7 @@ public class elevator : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             canUseDoor = true;
-            textoPuertas.gameObject.SetActive(true);
+            textoPuertas.SetActive(true);
         }
     }
     private void OnTriggerExit2D(Collider2D other)
@@ -58,7 +58,7 @@ public class elevator : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             canUseDoor = false;
-            textoPuertas.gameObject.SetActive(false);
+            textoPuertas.SetActive(false);
         }
     }
 }

@@ -159,7 +159,7 @@ public class PlayerMovement : MonoBehaviour
 
             else
             {
-                rb.MovePosition(new Vector2(rb.position.x + inputX * horizontalSpeed * Time.deltaTime, rb.position.y + 0));
+                rb.MovePosition(new Vector2(rb.position.x + inputX * horizontalSpeed * Time.deltaTime, rb.position.y));
             }
         }
 

@@ -26,7 +26,6 @@ public class GameObject : Object
     public int layer;
     public bool activeSelf { get; private set; } = true;
     public Transform transform;
-    public GameObject gameObject => this;
 
     internal static IEnumerable<Component> Active() => all.Where(g => g.activeSelf).SelectMany(g => g.components);
 
